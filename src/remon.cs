@@ -317,7 +317,7 @@ public class remon : MonoBehaviour {
 
     void gameModeCheck()
     {
-        if(Entrance.gameMode == Const.ConstParam.GameMode.EMPTY)
+        if(Entrance.gameMode == Const.ConstParam.GameMode.EASY)
         {
             tweetLevel = "かんたん";
         }
@@ -358,7 +358,7 @@ public class remon : MonoBehaviour {
         string difficult = string.Empty;
         highscoreFlg = true;
 
-        if (Entrance.gameMode == Const.ConstParam.GameMode.EMPTY)
+        if (Entrance.gameMode == Const.ConstParam.GameMode.EASY)
         {
             difficult = "highScoreEasy";
             tweetLevel = "かんたん";

@@ -261,9 +261,9 @@ public class remonEndress : MonoBehaviour {
 			highScoreBehavior ();
 		}
 
-		// Return reloads the "test" scene from the result screen.
+		// リターンキーでもう一度（btnRetryと同じくendress）
 		if (Input.GetKey (KeyCode.Return)) {
-			SceneManager.LoadScene ("test");	
+			SceneManager.LoadScene ("endress");	
 		}
 
 	}
@@ -594,7 +594,7 @@ public class remonEndress : MonoBehaviour {
 	private string jikanKeisan(){
 		// Example: 75.5 s gives MM 1 and the text "01:15.50".
 		int HH = (int)_keikaGameTime / (60 * 60);
-		int MM = (int)_keikaGameTime / 60;
+		int MM = (int)_keikaGameTime / 60 % 60;
 
 		StringBuilder sb = new StringBuilder ();
 		if (HH > 0) {
