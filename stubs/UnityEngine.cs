@@ -374,14 +374,13 @@ namespace UnityEngine {
 			}
 		}
 
-		// One frame; the host's events (a button, a slider, a trigger) come after Start, as in Unity.
+		// One frame; the host's events (a button, a slider, a trigger) come after Start, and what
+		// they open starts before Update, as in Unity.
 		public static void Frame(Action events = null) {
 			var live = objects.ToList();
-			foreach (var b in Behaviours(live).Where(b => !b.started)) {
-				b.started = true;
-				Call(b, "Start");
-			}
+			StartAll(live);
 			events?.Invoke();
+			StartAll(live);
 			foreach (var b in Behaviours(live).Where(b => b.started)) {
 				Call(b, "Update");
 			}
@@ -402,6 +401,13 @@ namespace UnityEngine {
 			touch = null;
 			if (pendingScene != null) {
 				Open(pendingScene);
+			}
+		}
+
+		static void StartAll(List<GameObject> live) {
+			foreach (var b in Behaviours(live).Where(b => !b.started)) {
+				b.started = true;
+				Call(b, "Start");
 			}
 		}
 
