@@ -31,6 +31,9 @@ static class Play {
 		return printed.ToString();
 	}
 
+	// A round chosen on the title, past its first frame.
+	public static void Begin(string button) => Do("click Entrance." + button, "wait 0.025");
+
 	public static GameObject Find(string name) => Engine.objects.First(o => o.name == name);
 	public static T Get<T>(string name) => Find(name).GetComponent<T>();
 	public static string Text(string name) => Get<Text>(name).text;
