@@ -74,12 +74,12 @@ public static class Scenes {
 	static VolumeUIController VolumeUI() {
 		var volumeUI = new GameObject("VolumeUI");
 		var controller = Fill(volumeUI.AddComponent<VolumeUIController>());
-		Slider slider(string name) => GameObject.Find(name).GetComponent<Slider>();
-		var volume = Fill(volumeUI.AddComponent<volumeBGM>(), ("bgm", slider("sliderBGM")));
+		Slider Named(string name) => GameObject.Find(name).GetComponent<Slider>();
+		var volume = Fill(volumeUI.AddComponent<volumeBGM>(), ("bgm", Named("sliderBGM")));
 		mixer = (AudioMixer)typeof(volumeBGM).GetField("mixer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(volume);
-		slider("sliderBGM").onValueChanged += value => volume.BGMVolume = value;
-		slider("sliderSE").onValueChanged += value => volume.SEVolume = value;
-		slider("sliderVOICE").onValueChanged += value => volume.VoiceVolume = value;
+		Named("sliderBGM").onValueChanged += value => volume.BGMVolume = value;
+		Named("sliderSE").onValueChanged += value => volume.SEVolume = value;
+		Named("sliderVOICE").onValueChanged += value => volume.VoiceVolume = value;
 		return controller;
 	}
 

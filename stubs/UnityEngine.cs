@@ -296,8 +296,8 @@ namespace UnityEngine {
 	public static class Random {
 		static readonly System.Random random = new System.Random();
 
-		// The int form leaves out max, the float form takes it in, as in Unity.
-		public static int Range(int min, int max) => min < max ? random.Next(min, max) : min;
+		// The int form leaves out max, as in Unity.
+		public static int Range(int min, int max) => random.Next(min, max);
 		public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
 	}
 
@@ -336,7 +336,7 @@ namespace UnityEngine {
 		static string pendingScene;
 		static List<Routine> routines = new List<Routine>();
 
-		public class Routine {
+		internal class Routine {
 			public MonoBehaviour owner;
 			public IEnumerator steps;
 			public float wait;

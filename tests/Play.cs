@@ -9,11 +9,12 @@ using UnityEngine.UI;
 
 // Starts the example as a user would, on a fresh save, and types its commands.
 static class Play {
-	public static string Start(bool openingSeen = true) {
+	public static string Start(bool openingSeen = true, Action saved = null) {
 		PlayerPrefs.DeleteAll();
 		if (openingSeen) {
 			PlayerPrefs.SetInt("OP_CHECK", 1);
 		}
+		saved?.Invoke();
 		return Printed(Program.Boot);
 	}
 

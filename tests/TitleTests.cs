@@ -44,10 +44,7 @@ public class TitleTests {
 
 	[Fact]
 	public void SlidersShowSavedVolumesSetTheMixerAndAreSavedOnClose() {
-		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetInt("OP_CHECK", 1);
-		PlayerPrefs.SetFloat("SEvolume", 0.5f);
-		Program.Boot();
+		Start(saved: () => PlayerPrefs.SetFloat("SEvolume", 0.5f));
 		Assert.Equal(1f, Get<Slider>("sliderBGM").value);
 		Assert.Equal(0.5f, Get<Slider>("sliderSE").value);
 		Assert.Equal(-40f, Scenes.mixer.floats["prmSE"]);
@@ -109,10 +106,7 @@ public class TitleTests {
 
 	[Fact]
 	public void PictureBookShowsCaughtFoodsAndSilhouettesTheRest() {
-		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetInt("OP_CHECK", 1);
-		PlayerPrefs.SetInt("ONION", 3);
-		Program.Boot();
+		Start(saved: () => PlayerPrefs.SetInt("ONION", 3));
 		Do("click Entrance.pictureBookShow");
 		Assert.Equal(new Color(1, 1, 1, 1), Get<Image>("onion_thum").color);
 		Assert.Equal(new Color(0, 0, 0, 255), Get<Image>("carrot_thum").color);
