@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -34,6 +35,9 @@ static class Play {
 
 	// A round chosen on the title, past its first frame.
 	public static void Begin(string button) => Do("click Entrance." + button, "wait 0.025");
+
+	// How many times the game printed that.
+	public static int Count(string printed, string line) => Regex.Matches(printed, line).Count;
 
 	public static GameObject Find(string name) => Engine.objects.First(o => o.name == name);
 	public static T Get<T>(string name) => Find(name).GetComponent<T>();

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -108,7 +107,7 @@ public class RoundTests {
 		Assert.Equal("00.00", Text("_timeText"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(6, PlayerPrefs.GetInt("SHORTCAKE"));
-		Assert.Single(Regex.Matches(printed, "interstitial ad 0"));
+		Assert.Equal(1, Count(printed, "interstitial ad 0"));
 		Assert.Equal(20f, PlayerPrefs.GetFloat("highScoreHard"));
 		Assert.Contains("ランキング送信 highScoreHard: 20", printed);
 		Assert.True(Shown("_highScoreBalloon"));

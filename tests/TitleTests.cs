@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Const;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,8 +6,6 @@ using static Play;
 
 // T1 to T8: the title scene.
 public class TitleTests {
-	static int Count(string printed, string line) => Regex.Matches(printed, line).Count;
-
 	[Fact]
 	public void FirstLaunchPlaysTheOpeningThenLaterLaunchesShowAds() {
 		var printed = Start(openingSeen: false);
