@@ -600,7 +600,7 @@ public class remonEndress : MonoBehaviour {
 		if (HH > 0) {
 			sb.Append (HH.ToString ("00") + ":");
 		}
-		if (MM > 0) {
+		if (HH > 0 || MM > 0) {
 			sb.Append (MM.ToString ("00") + ":");
 		}
 		sb.Append ((_keikaGameTime % 60).ToString ("00.00"));

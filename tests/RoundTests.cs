@@ -241,6 +241,9 @@ public class RoundTests {
 		Do("wait 0.025");
 		Assert.True(Shown("Megami"));
 		Assert.InRange(remonEndress.gameTime - time, 9.9f, 10f);
+		remonEndress._keikaGameTime = 3640f;
+		Do("wait 0.025");
+		Assert.Equal("01:00:40.00", Text("_keikaTimeText"));
 	}
 
 	[Fact]
