@@ -76,6 +76,7 @@ public class oyasaiBook : MonoBehaviour {
 		}else{
 			// Example: if the key is at index 2, listKey becomes 1 and then 2, and the check on
 			// index 2 stops the loop.
+			listKey = 0;
 			for (int prams = 1; picBookDataXls.param[prams-1].KEYFIELD != KeyValue; prams++) {
 			listKey = prams;
 			}

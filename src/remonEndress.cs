@@ -466,7 +466,7 @@ public class remonEndress : MonoBehaviour {
 			imagePath = Application.persistentDataPath + "/img.png";
 		}
 		if (Application.platform == RuntimePlatform.IPhonePlayer) {
-			imagePath = Application.persistentDataPath + "Assets/Resources/tmp/img.png";
+			imagePath = Application.persistentDataPath + "/img.png";
 
 		}
 		StringBuilder builder = new StringBuilder ();
@@ -482,7 +482,7 @@ public class remonEndress : MonoBehaviour {
 		// The ad component is disabled for the capture and enabled again a second later.
 		GameObject.Find("AdfurikunUtility").GetComponent<AdfurikunUtility>().enabled = false;
 		Application.CaptureScreenshot("img.png");
-		yield return new WaitForSeconds(1.0f);
+		yield return new WaitForSecondsRealtime(1.0f);
 		GameObject.Find("AdfurikunUtility").GetComponent<AdfurikunUtility>().enabled = true;
 	}
 
@@ -567,7 +567,7 @@ public class remonEndress : MonoBehaviour {
 			DialogWindow.SetActive (false);
 			return;
 		}
-		     if (!stopFlg && gameTime >= 0f) {
+		     if (!stopFlg && gameTime >= 0f && lifepPoint > 0) {
 			     btnStop();
 			     return;
 		}

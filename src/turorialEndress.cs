@@ -56,6 +56,10 @@ public class turorialEndress : MonoBehaviour {
 			}
 		}
 		_pageCount = kusoPage.IndexOf (nowPage);
+		//最初と最後のページより先には進まない
+		if (_pageCount + ukeseme < 0 || _pageCount + ukeseme >= kusoPage.Count) {
+			return;
+		}
 		kusoPage [_pageCount].SetActive (false);
 		kusoPage [_pageCount + ukeseme].SetActive (true);
 	}

@@ -60,6 +60,10 @@ public class tutorial : MonoBehaviour {
 			}
 		}
 			_pageCount = kusoPage.IndexOf (nowPage);
+			//最初と最後のページより先には進まない
+			if (_pageCount + ukeseme < 0 || _pageCount + ukeseme >= kusoPage.Count) {
+				return;
+			}
 
 			kusoPage [_pageCount].SetActive (false);
 			kusoPage [_pageCount + ukeseme].SetActive (true);

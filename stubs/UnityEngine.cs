@@ -153,6 +153,11 @@ namespace UnityEngine {
 		public WaitForSeconds(float seconds) => this.seconds = seconds;
 	}
 
+	// Counts unscaled time, so it ends while the time scale is 0.
+	public class WaitForSecondsRealtime : WaitForSeconds {
+		public WaitForSecondsRealtime(float seconds) : base(seconds) { }
+	}
+
 	public static class Time {
 		public static float timeScale = 1f;
 		public static float deltaTime => Engine.FrameTime * timeScale;
@@ -340,6 +345,7 @@ namespace UnityEngine {
 			public MonoBehaviour owner;
 			public IEnumerator steps;
 			public float wait;
+			public bool realtime;
 		}
 
 		// A template the host builds stays out of the scene.
@@ -370,6 +376,7 @@ namespace UnityEngine {
 			routines.Remove(routine);
 			if (routine.steps.MoveNext()) {
 				routine.wait = (routine.steps.Current as WaitForSeconds)?.seconds ?? 0f;
+				routine.realtime = routine.steps.Current is WaitForSecondsRealtime;
 				routines.Add(routine);
 			}
 		}
@@ -385,7 +392,7 @@ namespace UnityEngine {
 				Call(b, "Update");
 			}
 			foreach (var r in routines.ToList()) {
-				r.wait -= Time.deltaTime;
+				r.wait -= r.realtime ? FrameTime : Time.deltaTime;
 				if (!r.owner) {
 					routines.Remove(r);
 				} else if (r.wait <= 0f) {

@@ -93,10 +93,15 @@ public class TitleTests {
 		Do("click Entrance.tutorialShow");
 		Assert.True(Shown("_page1"));
 		Assert.False(Shown("_page2"));
+		Do("click tutorial.backButton");
+		Assert.True(Shown("_page1"));
+		Do("click tutorial.nextButton", "click tutorial.nextButton", "click tutorial.nextButton", "click tutorial.nextButton");
+		Assert.True(Shown("_page4"));
 
 		Do("click Entrance.btnStartChallenge", "click remonEndress.tutorialBtn", "click turorialEndress.nextButton", "click turorialEndress.nextButton");
+		Do("click turorialEndress.nextButton");
 		Assert.True(Shown("_page3"));
-		Do("click turorialEndress.closeBtn", "click remonEndress.tutorialBtn");
+		Do("click turorialEndress.closeBtn", "click remonEndress.tutorialBtn", "click turorialEndress.backButton");
 		Assert.True(Shown("_page1"));
 		Assert.False(Shown("_page3"));
 	}

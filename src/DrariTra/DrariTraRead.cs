@@ -25,7 +25,7 @@ namespace DrariTra{
 				string oyasaiName;
 				string oyasaiPont;
 
-				XmlReader reader = XmlReader.Create(xmlPath);
+				using XmlReader reader = XmlReader.Create(xmlPath);
 				
 				while (reader.Read()) {
 					
