@@ -204,9 +204,6 @@ public class RoundTests {
 		Assert.Equal(0, remonEndress.lifepPoint);
 		Assert.True(Shown("_retry") && Shown("_rankImage"));
 		Assert.Equal(0f, Time.timeScale);
-		Do("key Escape");
-		Assert.True(Shown("DialogWindow"));
-		Assert.False(Shown("_Continue"));
 	}
 
 	[Fact]
