@@ -345,7 +345,6 @@ namespace UnityEngine {
 			public MonoBehaviour owner;
 			public IEnumerator steps;
 			public float wait;
-			public bool realtime;
 		}
 
 		// A template the host builds stays out of the scene.
@@ -376,7 +375,6 @@ namespace UnityEngine {
 			routines.Remove(routine);
 			if (routine.steps.MoveNext()) {
 				routine.wait = (routine.steps.Current as WaitForSeconds)?.seconds ?? 0f;
-				routine.realtime = routine.steps.Current is WaitForSecondsRealtime;
 				routines.Add(routine);
 			}
 		}
@@ -392,7 +390,7 @@ namespace UnityEngine {
 				Call(b, "Update");
 			}
 			foreach (var r in routines.ToList()) {
-				r.wait -= r.realtime ? FrameTime : Time.deltaTime;
+				r.wait -= r.steps.Current is WaitForSecondsRealtime ? FrameTime : Time.deltaTime;
 				if (!r.owner) {
 					routines.Remove(r);
 				} else if (r.wait <= 0f) {

@@ -98,8 +98,8 @@ public class TitleTests {
 		Do("click tutorial.nextButton", "click tutorial.nextButton", "click tutorial.nextButton", "click tutorial.nextButton");
 		Assert.True(Shown("_page4"));
 
-		Do("click Entrance.btnStartChallenge", "click remonEndress.tutorialBtn", "click turorialEndress.nextButton", "click turorialEndress.nextButton");
-		Do("click turorialEndress.nextButton");
+		Do("click Entrance.btnStartChallenge", "click remonEndress.tutorialBtn", "click turorialEndress.nextButton", "click turorialEndress.nextButton",
+			"click turorialEndress.nextButton");
 		Assert.True(Shown("_page3"));
 		Do("click turorialEndress.closeBtn", "click remonEndress.tutorialBtn", "click turorialEndress.backButton");
 		Assert.True(Shown("_page1"));
