@@ -196,8 +196,8 @@ public class GameProgress : MonoBehaviour {
 			if (_remainingTime <= 0)
 			{
 
-				int obnuskaku = UnityEngine.Random.Range (0,11);
-				if (obnuskaku <= 6) {
+				int cakeKaku = UnityEngine.Random.Range (0,11);
+				if (cakeKaku <= 6) {
 
 					if ( UnityEngine.Random.Range (0,4) == 0) {
 						keikaobj = 1;

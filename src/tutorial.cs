@@ -23,15 +23,15 @@ public class tutorial : MonoBehaviour {
 	//チュートリアル用
 	private int _pageCount;
 
-	private List<GameObject> kusoPage;
+	private List<GameObject> pages;
 
 	void Start () {
 		//問題ページ登録
-		kusoPage = new List<GameObject>();
-		kusoPage.Add(_page1);
-		kusoPage.Add(_page2);
-		kusoPage.Add(_page3);
-		kusoPage.Add(_page4);
+		pages = new List<GameObject>();
+		pages.Add(_page1);
+		pages.Add(_page2);
+		pages.Add(_page3);
+		pages.Add(_page4);
 		//マジックナンバー初期化
 		_pageCount = 0;
 		//チュートリアル画面一枚目表示
@@ -46,27 +46,27 @@ public class tutorial : MonoBehaviour {
 	/// <summary>
 	/// Step is +1 or -1. The current page is the first active one, or page 0 if none is active.
 	/// </summary>
-	private void pageDotti (int ukeseme) {
+	private void pageDotti (int step) {
 
-		if (kusoPage == null || kusoPage.Count == 0) {
+		if (pages == null || pages.Count == 0) {
 			return;
 		}
 
-		GameObject nowPage = kusoPage [0];
-		foreach (GameObject key in kusoPage) {
+		GameObject nowPage = pages [0];
+		foreach (GameObject key in pages) {
 			if (key.activeSelf) {
 				nowPage = key;
 				break;
 			}
 		}
-			_pageCount = kusoPage.IndexOf (nowPage);
+			_pageCount = pages.IndexOf (nowPage);
 			//最初と最後のページより先には進まない
-			if (_pageCount + ukeseme < 0 || _pageCount + ukeseme >= kusoPage.Count) {
+			if (_pageCount + step < 0 || _pageCount + step >= pages.Count) {
 				return;
 			}
 
-			kusoPage [_pageCount].SetActive (false);
-			kusoPage [_pageCount + ukeseme].SetActive (true);
+			pages [_pageCount].SetActive (false);
+			pages [_pageCount + step].SetActive (true);
 	}
 
 	public void backButton () {
