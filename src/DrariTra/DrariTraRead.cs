@@ -20,7 +20,6 @@ namespace DrariTra{
 			string[] st = new string[3];
 			
 			try{
-				string nodeNm = string.Empty;
 				string oyasaiKey;
 				string oyasaiName;
 				string oyasaiPont;
