@@ -360,17 +360,17 @@ public class remon : MonoBehaviour {
 
         if (Entrance.gameMode == Const.ConstParam.GameMode.EASY)
         {
-            difficult = "highScoreEasy";
+            difficult = Const.ConstParam.HIGH_SCORE_EASY;
             tweetLevel = "かんたん";
         }
         else if (Entrance.gameMode == Const.ConstParam.GameMode.NORMAL)
         {
-            difficult = "highScoreNormal";
+            difficult = Const.ConstParam.HIGH_SCORE_NORMAL;
             tweetLevel = "ふつう";
         }
         else if (Entrance.gameMode == Const.ConstParam.GameMode.HARD)
         {
-            difficult = "highScoreHard";
+            difficult = Const.ConstParam.HIGH_SCORE_HARD;
             tweetLevel = "むずかしい";
         }
      

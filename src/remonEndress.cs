@@ -505,18 +505,18 @@ public class remonEndress : MonoBehaviour {
 	public void highScoreIkutu(){
 		// Each mode has its own high-score key and its own label for the shared text.
 		if (Entrance.gameMode == Const.ConstParam.GameMode.EASY) {
-			key ="highScoreEasy";
+			key = Const.ConstParam.HIGH_SCORE_EASY;
 			tweetLevel = "かんたん";
 		}else if (Entrance.gameMode == Const.ConstParam.GameMode.NORMAL) {
-			key = "highScoreNormal";
+			key = Const.ConstParam.HIGH_SCORE_NORMAL;
 			tweetLevel = "ふつう";
 		}
 		else if (Entrance.gameMode == Const.ConstParam.GameMode.HARD) {
-			key = "highScoreHard";
+			key = Const.ConstParam.HIGH_SCORE_HARD;
 			tweetLevel = "むずかしい";
 		}
 		else if (Entrance.gameMode == Const.ConstParam.GameMode.ENDRESS) {
-			key = "highScoreEndress";
+			key = Const.ConstParam.HIGH_SCORE_ENDRESS;
 			tweetLevel = "チャレンジ";
 		}
 		highScore = playerData.LoadScore(key);
