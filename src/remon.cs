@@ -337,7 +337,7 @@ public class remon : MonoBehaviour {
     public void tweet_click()
     {
         StringBuilder tweetBuilder = new StringBuilder();
-        tweetBuilder.AppendFormat("おやさい天国ぷちの『{0}』で{1}点取りました！ #おやさい天国ぷち ", tweetLevel.ToString(), score.ToString());
+        tweetBuilder.AppendFormat("おやさい天国ぷちの『{0}』で{1}点取りました！ #おやさい天国ぷち ", tweetLevel, score.ToString());
 
         SocialConnector.Share(tweetBuilder.ToString(), "http://www.studio.example/oyasairedirect.html");
     }

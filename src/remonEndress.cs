@@ -470,7 +470,7 @@ public class remonEndress : MonoBehaviour {
 
 		}
 		StringBuilder builder = new StringBuilder ();
-		builder.AppendFormat ("おやさい天国ぷちの『{0}』で{1}点取りました！ #おやさい天国ぷち ", tweetLevel.ToString (), score.ToString ());
+		builder.AppendFormat ("おやさい天国ぷちの『{0}』で{1}点取りました！ #おやさい天国ぷち ", tweetLevel, score.ToString ());
 		SocialConnector.Share (builder.ToString (), "http://www.studio.example/oyasairedirect.html", imagePath);
 	}
 
