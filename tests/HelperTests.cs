@@ -4,7 +4,7 @@ using DrariTra;
 using UnityEngine;
 using Xunit;
 
-// L1 to L3: the helpers that the game's code offers.
+// The helpers that the game's code offers.
 public class HelperTests {
 	public HelperTests() => PlayerPrefs.DeleteAll();
 

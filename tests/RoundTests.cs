@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-// G1 to G7: the timed round ("test"); E1 and E2: the endless round ("endress").
+// The timed round ("test") and the endless round ("endress").
 public class RoundTests {
 	static string Played(string name) => Get<AudioSource>(name).lastPlayed?.name;
 	static int Falling(string tag) => Engine.objects.Count(o => o.tag == tag && o.name.EndsWith("(Clone)"));

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-// T1 to T8: the title scene.
+// The title scene.
 public class TitleTests {
 	[Fact]
 	public void FirstLaunchPlaysTheOpeningThenLaterLaunchesShowAds() {
